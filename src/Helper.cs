@@ -85,7 +85,7 @@ public class Helper : MonoBehaviour
     /// Every delayed helper below finds its object by name only when the delay ends, so the object
     /// must exist and be active then.
     /// </summary>
-    public void PlaySound(string s_name, float s_time)
+    public void PlaySound(string s_name, float s_time = 0)
     {
         StartCoroutine(waitforsound(s_name, s_time));
     }

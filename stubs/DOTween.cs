@@ -136,32 +136,32 @@ namespace DG.Tweening
     {
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return Move(target, duration, s => endValue);
+            return new Tweener(target, duration, () => target.position, v => target.position = v, s => endValue);
         }
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            return Move(target, duration, s => new Vector3(endValue, s.y, s.z));
+            return Single(target, duration, () => target.position.x, x => target.position = new Vector3(x, target.position.y, target.position.z), endValue);
         }
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
-            return Move(target, duration, s => new Vector3(s.x, endValue, s.z));
+            return Single(target, duration, () => target.position.y, y => target.position = new Vector3(target.position.x, y, target.position.z), endValue);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return LocalMove(target, duration, s => endValue);
+            return new Tweener(target, duration, () => target.localPosition, v => target.localPosition = v, s => endValue);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return LocalMove(target, duration, s => new Vector3(endValue, s.y, s.z));
+            return Single(target, duration, () => target.localPosition.x, x => target.localPosition = new Vector3(x, target.localPosition.y, target.localPosition.z), endValue);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return LocalMove(target, duration, s => new Vector3(s.x, endValue, s.z));
+            return Single(target, duration, () => target.localPosition.y, y => target.localPosition = new Vector3(target.localPosition.x, y, target.localPosition.z), endValue);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
@@ -178,7 +178,7 @@ namespace DG.Tweening
         public static Tweener DOShakePosition(this Transform target, float duration, float strength, int vibrato, float randomness, bool snapping = false)
         {
             System.Random random = new System.Random();
-            Tweener t = Move(target, duration, s => s);
+            Tweener t = new Tweener(target, duration, () => target.position, v => target.position = v, s => s);
             t.blend = (from, to, e) =>
             {
                 double angle = random.NextDouble() * 2 * Math.PI;
@@ -190,18 +190,14 @@ namespace DG.Tweening
         // Arcs of jumpPower above the straight way, numJumps of them, ending at endValue.
         public static Tweener DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
         {
-            Tweener t = LocalMove(target, duration, s => endValue);
+            Tweener t = target.DOLocalMove(endValue, duration);
             t.blend = (from, to, e) => from + (to - from) * e + new Vector3(0, jumpPower * Math.Abs((float)Math.Sin(Math.PI * numJumps * e)), 0);
             return t;
         }
 
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () => new Vector3(target.color.a, 0, 0), v =>
-            {
-                Color c = target.color;
-                target.color = new Color(c.r, c.g, c.b, v.x);
-            }, s => new Vector3(endValue, 0, 0));
+            return Single(target, duration, () => target.color.a, a => target.color = new Color(target.color.r, target.color.g, target.color.b, a), endValue);
         }
 
         public static void DOPause(this Transform target) { SetPaused(target, true); }
@@ -214,14 +210,10 @@ namespace DG.Tweening
                 t.paused = paused;
         }
 
-        static Tweener Move(Transform target, float duration, Func<Vector3, Vector3> endOf)
+        // Tweens one value, leaving the others to other tweens.
+        static Tweener Single(Object target, float duration, Func<float> get, Action<float> set, float endValue)
         {
-            return new Tweener(target, duration, () => target.position, v => target.position = v, endOf);
-        }
-
-        static Tweener LocalMove(Transform target, float duration, Func<Vector3, Vector3> endOf)
-        {
-            return new Tweener(target, duration, () => target.localPosition, v => target.localPosition = v, endOf);
+            return new Tweener(target, duration, () => new Vector3(get(), 0, 0), v => set(v.x), s => new Vector3(endValue, 0, 0));
         }
     }
 

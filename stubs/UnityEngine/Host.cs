@@ -64,7 +64,7 @@ namespace UnityEngine
         // Destroys every object and resets the clock, the saved values and the scene at that build index.
         public static void Clear(int level = 0)
         {
-            foreach (GameObject o in objects)
+            foreach (GameObject o in objects.ToList())
                 Kill(o);
             objects.Clear();
             pendingDestroy.Clear();

@@ -50,12 +50,20 @@ namespace UnityEngine
         public Vector2 mainTextureOffset { get; set; }
     }
 
-    // There are no clips: a source plays until it is stopped.
+    // There are no clips: a source plays until it is stopped; time is how long it has played.
     public class AudioSource : Behaviour
     {
+        float started;
+
         public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; }
+        public float time { get { return isPlaying ? Time.time - started : 0; } }
+
+        public void Play()
+        {
+            isPlaying = true;
+            started = Time.time;
+        }
 
         public void Stop() { isPlaying = false; }
     }

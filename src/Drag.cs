@@ -368,17 +368,17 @@ public class Drag : MonoBehaviour
                 GameObject.Find("ind_tray").transform.localScale = new Vector2(0f, 0f);
 
             }
-				if (gameObject.name == "egg_1")
+				if (gameObject.name == "egg_10")
             	{
                 	GameObject.Find("ind_egg").transform.localScale = new Vector2(0f, 0f);
 
           		 }
-          	   if (gameObject.name == "egg_2")
+          	   if (gameObject.name == "egg_20")
           	   {
             	   GameObject.Find("ind_egg").transform.localScale = new Vector2(0f, 0f);
 
           	   }
-          	   if (gameObject.name == "egg_3")
+          	   if (gameObject.name == "egg_30")
           	   {
             	    GameObject.Find("ind_egg").transform.localScale = new Vector2(0f, 0f);
 

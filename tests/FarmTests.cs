@@ -4,13 +4,6 @@ using Xunit;
 
 public class FarmTests
 {
-    static GameObject Target(string name, float x, float y, float scale)
-    {
-        GameObject o = Scene.Make(name, typeof(SpriteRenderer)).At(x, y);
-        o.transform.localScale = new Vector3(scale, scale, 1);
-        return o;
-    }
-
     static PointerEventData Pointer(float x, float y) { return new PointerEventData { position = new Vector2(x, y) }; }
 
     [Theory]
@@ -22,7 +15,7 @@ public class FarmTests
         PlayerPrefs.SetInt("egg", round);
         Scene.Make("s_hen _s_eggs", typeof(AudioSource));
         Scene.Make("bread bread2 egg dm egg1 egg2 egg3");
-        Target("ind_egg", 5, 0, 0);
+        Scene.Target("ind_egg", 5, 0, 0);
         GameObject eggs = Scene.Make("eggs");
         for (int i = 1; i <= 3; i++)
             Scene.Make(i.ToString(), typeof(SpriteRenderer)).Tagged("egg").At(-i, -2, eggs);
@@ -61,7 +54,7 @@ public class FarmTests
         }
         GameObject mill = Scene.Make("2_rotate", typeof(BoxCollider));
         mill.GetComponent<BoxCollider>().enabled = false;
-        Target("ind_wheat", 3, 3, 0);
+        Scene.Target("ind_wheat", 3, 3, 0);
         GameObject sack = Scene.Make("sack", typeof(Drag)).Tagged("flour").At(-3, -3);
         steeringWheel_ wheel = Scene.Make("wheel", typeof(RectTransform), typeof(steeringWheel_)).GetComponent<steeringWheel_>();
         GameObject manager = Scene.Make("FlourHenManager", typeof(FlourHenManager));
@@ -79,8 +72,7 @@ public class FarmTests
         Host.Run(0.1f);
         Assert.False(mill.GetComponent<BoxCollider>().enabled);
         Assert.Equal(1, GameObject.Find("Panel").transform.localScale.x);
-        for (int i = 0; i <= GameManager.Instance._CounterCircle; i++)
-            wheel.OnDrag(Pointer(50, 0));
+        Scene.Turn(wheel);
         Host.Run(1);
         Assert.Equal(0, wheel.CounterCircle);
         Assert.Equal(0, GameObject.Find("Panel").transform.localScale.x);
@@ -117,8 +109,8 @@ public class FarmTests
     public void ADraggedItemKeepsItsGrabOffsetAndSnapsBackWhenReleasedOutsideItsTarget()
     {
         Scene.Open(6);
-        Transform hint = Target("ind_egg", 0, 0, 0).transform;
-        Target("mix_rect", 5, 5, 1);
+        Transform hint = Scene.Target("ind_egg", 0, 0, 0).transform;
+        Scene.Target("mix_rect", 5, 5, 1);
         GameObject egg = Scene.Make("egg_10", typeof(Drag), typeof(ScaleBtnEffect)).Tagged("mix").At(-2, -2);
         Host.Run(0.3f);
         Host.Press(egg, new Vector2(-2.5f, -2));

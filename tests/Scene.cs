@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,6 +43,21 @@ static class Scene
     {
         o.tag = tag;
         return o;
+    }
+
+    // A drop target or hint: a sprite of that size.
+    public static GameObject Target(string name, float x, float y, float size)
+    {
+        GameObject o = Make(name, typeof(SpriteRenderer)).At(x, y);
+        o.transform.localScale = new Vector3(size, size, 1);
+        return o;
+    }
+
+    // Turns the wheel one step past the count that GameManager asks for.
+    public static void Turn(steeringWheel_ wheel)
+    {
+        for (int i = 0; i <= GameManager.Instance._CounterCircle; i++)
+            wheel.OnDrag(new PointerEventData { position = new Vector2(50, 0) });
     }
 
     public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }

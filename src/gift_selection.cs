@@ -52,10 +52,10 @@ public class gift_selection : MonoBehaviour {
     }
 
     /// <summary>
-    /// giftNumber 0 pairs with sprite box[0].
+    /// giftNumber 2 pairs with sprite box[0].
     /// </summary>
     void b2() {
-        GameManager.Instance.giftNumber = 0;
+        GameManager.Instance.giftNumber = 2;
 
         GameObject.Find("g_1").GetComponent<SpriteRenderer>().sprite = box[0];
         GameObject.Find("g_2").GetComponent<SpriteRenderer>().sprite = box[0];

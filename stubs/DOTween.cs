@@ -72,9 +72,9 @@ namespace DG.Tweening
             int loop = done ? loops - 1 : (int)(elapsed / duration);
             float p = done ? 1 : elapsed / duration - loop;
             Vector3 from = loopType == LoopType.Incremental ? start + (end - start) * loop : start;
-            Vector3 to = from + (end - start);
+            Vector3 to = loopType == LoopType.Incremental && loop > 0 ? from + (end - start) : end;
             float e = Eval(loopType == LoopType.Yoyo && loop % 2 == 1 ? 1 - p : p);
-            setter(blend != null ? blend(from, to, e) : from + (to - from) * e);
+            setter(blend != null ? blend(from, to, e) : e >= 1 ? to : from + (to - from) * e);
             if (done && onComplete != null)
                 onComplete();
             return !done;

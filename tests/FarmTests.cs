@@ -46,12 +46,7 @@ public class FarmTests
         Scene.Make("_2 p_tray_wheat", typeof(ParticleSystem));
         Scene.Make("wheat_layer Panel pot_flour sack_flour 1 p_1 p_2");
         Scene.Make("e").At(0, 0, Scene.Make("eggs"));
-        foreach (string name in new[] { "w_1", "w_2" })
-        {
-            rotate_wheel w = Scene.Make(name).AddComponent<rotate_wheel>();
-            w.time = 1;
-            w.enabled = false;
-        }
+        Scene.Wheels("w_1 w_2");
         GameObject mill = Scene.Make("2_rotate", typeof(BoxCollider));
         mill.GetComponent<BoxCollider>().enabled = false;
         Scene.Target("ind_wheat", 3, 3, 0);

@@ -29,9 +29,7 @@ public class FinishTests
         Scene.Make("rail", typeof(MeshRenderer), typeof(RailScroller));
         GameObject bus = Scene.Make("bus");
         Scene.Make("body").At(0, 0, bus);
-        rotate_wheel wheel = Scene.Make("wheel").At(0, 0, bus).AddComponent<rotate_wheel>();
-        wheel.time = 1;
-        wheel.enabled = false;
+        Scene.Wheels("wheel").At(0, 0, bus);
         Scene.Make("final");
         DelieveryManager manager = Scene.Make("DelieveryManager").AddComponent<DelieveryManager>();
         manager.box = Scene.Sprites("box1 box2 box3");

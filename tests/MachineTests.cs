@@ -8,12 +8,7 @@ public class MachineTests
     static ProcessManager Machine(int level, string wheels, string objects)
     {
         Scene.Open(level);
-        foreach (string name in wheels.Split(' '))
-        {
-            rotate_wheel w = Scene.Make(name).AddComponent<rotate_wheel>();
-            w.time = 1;
-            w.enabled = false;
-        }
+        Scene.Wheels(wheels);
         Scene.Make("_s_roll _s_shape _s_oil s_machine s_stp", typeof(AudioSource));
         Scene.Make("p_smoke p_pipe", typeof(ParticleSystem));
         Scene.Make(objects, typeof(SpriteRenderer));

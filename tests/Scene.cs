@@ -53,6 +53,19 @@ static class Scene
         return o;
     }
 
+    // Wheels that turn once a second when code enables them.
+    public static GameObject Wheels(string names)
+    {
+        GameObject o = Make(names, typeof(rotate_wheel));
+        foreach (string name in names.Split(' '))
+        {
+            rotate_wheel w = Get<rotate_wheel>(name);
+            w.time = 1;
+            w.enabled = false;
+        }
+        return o;
+    }
+
     // Turns the wheel one step past the count that GameManager asks for.
     public static void Turn(steeringWheel_ wheel)
     {

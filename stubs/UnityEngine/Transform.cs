@@ -44,13 +44,10 @@ namespace UnityEngine
 
         internal void Take(Transform old)
         {
-            localPosition = old.localPosition;
             localScale = old.localScale;
             rotation = old.rotation;
             parent = old.parent;
-            foreach (Transform child in old.children.ToArray())
-                child.parentTransform = this;
-            children.AddRange(old.children);
+            localPosition = old.localPosition;
             old.parent = null;
         }
     }

@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public override string ToString() { return name; }
-
         // Takes effect at the end of the frame, so code later in the same frame still sees it.
         public static void Destroy(Object obj)
         {
@@ -138,7 +136,7 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 

@@ -38,8 +38,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
 
-        public void SetParent(Transform p) { parent = p; }
-
         public void Rotate(Vector3 eulers) { rotation = Quaternion.Euler(rotation.eulerAngles + eulers); }
 
         internal void Take(Transform old)

@@ -27,11 +27,11 @@ public class FarmTests
         {
             Scene.DragOnto(GameObject.Find(i.ToString()), 5, 0);
             Host.Run(0.6f);
-            Assert.Equal(0.5f, GameObject.Find("egg" + i).transform.localScale.x);
+            Assert.Equal(0.5f, Scene.Size("egg" + i));
             Assert.True(Scene.Playing("s_v" + i));
         }
         Assert.Equal(0, eggs.transform.childCount);
-        Assert.Equal(0, GameObject.Find("dm").transform.localScale.x);
+        Assert.Equal(0, Scene.Size("dm"));
         Host.Run(2);
         Assert.Equal(after, PlayerPrefs.GetInt("egg"));
         Assert.Equal(level, Application.loadedLevel);
@@ -66,14 +66,14 @@ public class FarmTests
         manager.SendMessage("rotate_flour");
         Host.Run(0.1f);
         Assert.False(mill.GetComponent<BoxCollider>().enabled);
-        Assert.Equal(1, GameObject.Find("Panel").transform.localScale.x);
+        Assert.Equal(1, Scene.Size("Panel"));
         Scene.Turn(wheel);
         Host.Run(1);
         Assert.Equal(0, wheel.CounterCircle);
-        Assert.Equal(0, GameObject.Find("Panel").transform.localScale.x);
+        Assert.Equal(0, Scene.Size("Panel"));
         Assert.True(mill.transform.rotation.eulerAngles.z < 0);
         Host.Run(5.5f);
-        Assert.Equal(1, GameObject.Find("pot_flour").transform.localScale.x);
+        Assert.Equal(1, Scene.Size("pot_flour"));
         Assert.True(Scene.Get<rotate_wheel>("w_1").enabled && Scene.Get<rotate_wheel>("w_2").enabled);
         Assert.Equal(0, PlayerPrefs.GetInt("mixingScene"));
         Host.Run(3.5f);

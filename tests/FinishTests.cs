@@ -7,8 +7,6 @@ public class FinishTests
 
     static float Treat() { return GameObject.Find("product_toping").transform.localPosition.x; }
 
-    static float Size(string name) { return GameObject.Find(name).transform.localScale.x; }
-
     static GameObject Topping(int level, string objects)
     {
         Scene.Open(level);
@@ -64,7 +62,7 @@ public class FinishTests
         Host.Run(6.9f);
         Assert.True(colors[1].activeSelf && !colors[0].activeSelf);
         Assert.Equal("iced", Scene.Get<SpriteRenderer>("d_1").sprite.name);
-        Assert.Equal(0, Size("d_10"));
+        Assert.Equal(0, Scene.Size("d_10"));
         Assert.False(Scene.Get<BoxCollider>("1").enabled);
         for (int n = 1; n <= 4; n++)
         {
@@ -77,7 +75,7 @@ public class FinishTests
             Assert.True(Scene.Get<BoxCollider>("on").enabled);
             manager.SendMessage("OnBtn");
             Host.Run(6.9f);
-            Assert.Equal(1, Size("d_" + n + "0"));
+            Assert.Equal(1, Scene.Size("d_" + n + "0"));
             Assert.Equal(stations[n - 1], Treat());
         }
         Assert.Equal(1, PlayerPrefs.GetInt("giftScene"));
@@ -102,7 +100,7 @@ public class FinishTests
         {
             manager.SendMessage("OnBtn");
             Host.Run(7);
-            Assert.Equal(1, Size("d_" + n + "00"));
+            Assert.Equal(1, Scene.Size("d_" + n + "00"));
             Assert.Equal(stations[n - 1], Treat());
         }
         Host.Run(2.1f);
@@ -116,7 +114,7 @@ public class FinishTests
             Scene.DragOnto(gun, 3, 0);
             Host.Run(6.8f);
             Assert.Null(gun.GetComponent<Drag>());
-            Assert.Equal(0.2f, Size("d_" + n + "000"));
+            Assert.Equal(0.2f, Scene.Size("d_" + n + "000"));
         }
         Host.Run(3.3f);
         Assert.Equal(3, Application.loadedLevel);

@@ -43,10 +43,10 @@ public class MachineTests
             Assert.True(Scene.Get<rotate_wheel>("ring" + i).enabled);
         Assert.True(Scene.Get<RailScroller>("rail").enabled);
         Assert.InRange(GameObject.Find("donut").transform.position.x, 0.01f, 0.21f);
-        Assert.Equal(0, GameObject.Find("donut_after").transform.localScale.x);
+        Assert.Equal(0, Scene.Size("donut_after"));
         Host.Run(4);
         Assert.Equal(new Vector3(1, 1, 0), GameObject.Find("machine").transform.position);
-        Assert.InRange(GameObject.Find("donut_after").transform.localScale.x, 0.01f, 0.99f);
+        Assert.InRange(Scene.Size("donut_after"), 0.01f, 0.99f);
         Assert.Equal(7, Application.loadedLevel);
         Host.Run(3);
         Assert.Equal(8, Application.loadedLevel);
@@ -60,7 +60,7 @@ public class MachineTests
         GameManager.Instance.fact = fact;
         GameManager.Instance.counter_3_2 = round;
         GameObject manager = Machine(8, "m_1_0 m_2_0", "punch_circle punch_heart donut_after donut_after_1 donut_after_2 donut_after_3 h_10 h_20").gameObject;
-        Assert.Equal(new[] { 1 - fact, fact }, new[] { (int)GameObject.Find("punch_circle").transform.localScale.x, (int)GameObject.Find("punch_heart").transform.localScale.x });
+        Assert.Equal(new[] { 1 - fact, fact }, new[] { (int)Scene.Size("punch_circle"), (int)Scene.Size("punch_heart") });
         for (int i = 1; i < 4; i++)
             Assert.Equal(fact == 0 ? "round" : "heart", Scene.Get<SpriteRenderer>("donut_after_" + i).sprite.name);
         Host.Run(7);

@@ -3,8 +3,6 @@ using Xunit;
 
 public class MixingTests
 {
-    static Vector3 Scale(string name) { return GameObject.Find(name).transform.localScale; }
-
     [Fact]
     public void TheWheelOpensTheMilkEachDropUnlocksTheNextItemAndTheMixerFinishesTheStage()
     {
@@ -38,10 +36,10 @@ public class MixingTests
         manager.gameObject.SendMessage("v_1");
         Host.Run(0.1f);
         Assert.False(valve.GetComponent<BoxCollider>().enabled);
-        Assert.Equal(1, Scale("Panel").x);
+        Assert.Equal(1, Scene.Size("Panel"));
         Scene.Turn(wheel);
         Host.Run(1.1f);
-        Assert.Equal(0, Scale("Panel").x);
+        Assert.Equal(0, Scene.Size("Panel"));
         Assert.True(valve.transform.rotation.eulerAngles.z < 0);
         Host.Run(8.9f);
         Assert.Null(GameObject.Find("jug_1").GetComponent<Drag>());
@@ -63,18 +61,18 @@ public class MixingTests
 
         manager.gameObject.SendMessage("MixerMachine");
         Host.Run(0.1f);
-        Assert.Equal(1, Scale("Panel2").x);
+        Assert.Equal(1, Scene.Size("Panel2"));
         Scene.Turn(wheel);
         Host.Run(1.1f);
-        Assert.Equal(0, Scale("Panel2").x);
+        Assert.Equal(0, Scene.Size("Panel2"));
         Assert.True(Scene.Playing("s_v9"));
-        float kit = Scale("m_kit").x;
+        float kit = Scene.Size("m_kit");
         Host.Run(0.1f);
-        Assert.Equal(1 - kit, Scale("m_kit").x);
-        Assert.Equal(kit, Scale("m_kit_1").x);
+        Assert.Equal(1 - kit, Scene.Size("m_kit"));
+        Assert.Equal(kit, Scene.Size("m_kit_1"));
         manager.gameObject.SendMessage("v_2");
         Host.Run(0.1f);
-        Assert.Equal(1, Scale("Panel").x);
+        Assert.Equal(1, Scene.Size("Panel"));
         Assert.Equal(6, Application.loadedLevel);
         Host.Run(5.8f);
         Assert.Equal(7, Application.loadedLevel);

@@ -75,6 +75,8 @@ static class Scene
 
     public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
+    public static float Size(string name) { return GameObject.Find(name).transform.localScale.x; }
+
     public static bool Playing(string name) { return Get<AudioSource>(name).isPlaying; }
 
     public static Sprite[] Sprites(string names) { return names.Split(' ').Select(n => new Sprite { name = n }).ToArray(); }

@@ -267,14 +267,14 @@ public class ProcessManager : MonoBehaviour {
 		yield return new WaitForSeconds (10f);
 				Helper.Instance.PlaySound ("s_final", 0f);
 		GameManager.Instance.counter_3_2 += 1;
-		// The next scene loads just as these 3 second effects are due, so they may never be seen.
+		// The last round's effects play during the 3 seconds before the next scene loads.
 		if (GameManager.Instance.counter_3_2 < 3) {
 			Application.LoadLevel(Application.loadedLevel);
 		
 		} else {
+			Helper.Instance.PlaySound ("s_final",0f);
+			Helper.Instance.PlayParticle ("p_final", 0f);
 			yield return new WaitForSeconds (3f);
-			Helper.Instance.PlaySound ("s_final",3f);
-			Helper.Instance.PlayParticle ("p_final", 3f);
 			Application.LoadLevel(Application.loadedLevel + 1);
 		}
 	}

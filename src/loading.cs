@@ -11,7 +11,14 @@ public class loading : MonoBehaviour {
         ShowAds.Instance.ShowAdmobInterstitial();
     }
 
+    bool started;
+
+    // The slide completes when the wait started in Start ends; only that first call waits.
     void NextScene() {
+        if (started) {
+            return;
+        }
+        started = true;
         StartCoroutine(_nextScene());
     }
 

@@ -51,6 +51,11 @@ public class ScreenTests
         Assert.Equal(2, Application.loadedLevel);
         Assert.True(bg != null);
         Assert.InRange(bg.GetComponent<AudioSource>().time, 1.9f, 2);
+        Application.LoadLevel(0);
+        GameObject again = Scene.Make("s_bg", typeof(AudioSource), typeof(BgSoundScript));
+        Host.Run(1);
+        Assert.True(again == null);
+        Assert.InRange(bg.GetComponent<AudioSource>().time, 2.9f, 3);
     }
 
     [Theory]

@@ -53,7 +53,7 @@ public class MixingManager : MonoBehaviour
 			Helper.Instance.StopSound("s_pour", 4f);
 			Helper.Instance.SetScale("Panel", 0f, 0f, 0f, 0f);
 			// Ten incremental loops of -360° at 0.5 s each give ten full turns over 5 s.
-			GameObject.Find("v_1").transform.DORotate (new Vector3 (0f, 0f, -360f), 0.5f, RotateMode.WorldAxisAdd).SetEase<Tweener>(Ease.Linear).SetLoops(10,LoopType.Incremental);
+			GameObject.Find("v_1").transform.DORotate (new Vector3 (0f, 0f, -360f), 0.5f, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).SetLoops(10,LoopType.Incremental);
 			Helper.Instance.PlayParticle ("p_btn", 1f);
 			Helper.Instance.PlayParticle ("p_pipe", 1f);
 			Helper.Instance.StopParticle ("p_pipe", 5f);
@@ -95,7 +95,7 @@ public class MixingManager : MonoBehaviour
 			Helper.Instance.PlaySound("_s_flour", 8f);
 			Helper.Instance.MoveObject(name, 3.71f, -0.501f, 0.5f, 0f);
 			Helper.Instance.RotateFun(name, true, Helper.easeType.linear, Helper.loopType.none, "z", 80f, 0.5f, 0.5f);
-			// The object needs child 0, and at line 89 child 1 as well, or GetChild throws.
+			// The object needs child 0, and child 1 below as well, or GetChild throws.
 			Helper.Instance.PlayParticle(GameObject.Find(name).transform.GetChild(0).name, 1f);
 			Helper.Instance.StopParticle(GameObject.Find(name).transform.GetChild(0).name, 5f);
 			Helper.Instance.PlaySound("s_pour", 1f);
@@ -229,8 +229,8 @@ public class MixingManager : MonoBehaviour
 			Helper.Instance.SetScale("Panel2", 0f, 0f, 0f, 0f);
 			// Nine loops of 0.3 s take 2.7 s. The 1° local turn below is delayed 3 s, so it starts
 			// after that spin.
-			GameObject.Find("rotater").transform.DORotate(new Vector3(0f, 0f, -360f), 0.3f, RotateMode.WorldAxisAdd).SetEase<Tweener>(Ease.Linear).SetLoops(9,LoopType.Incremental);
-			GameObject.Find("rotater").transform.DORotate(new Vector3(0f, 0f, 1f), 0.3f, RotateMode.LocalAxisAdd).SetEase<Tweener>(Ease.Linear).SetDelay(3f);
+			GameObject.Find("rotater").transform.DORotate(new Vector3(0f, 0f, -360f), 0.3f, RotateMode.WorldAxisAdd).SetEase(Ease.Linear).SetLoops(9,LoopType.Incremental);
+			GameObject.Find("rotater").transform.DORotate(new Vector3(0f, 0f, 1f), 0.3f, RotateMode.LocalAxisAdd).SetEase(Ease.Linear).SetDelay(3f);
 			Helper.Instance.PlayParticle("p_btn", 2f);
 			Helper.Instance.RotateFun("mixer_m", true, Helper.easeType.linear, Helper.loopType.none, "z", 0f, 1.5f, 0.5f);
 			Helper.Instance.PlaySound("s_mixer", 1f);

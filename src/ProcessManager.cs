@@ -376,10 +376,9 @@ public class ProcessManager : MonoBehaviour {
 		
 		yield return new WaitForSeconds (1f);
 
-		// The cast makes the fade target 0, so the first pair fades out over 5 seconds while the
-		// second pair fades in.
-		GameObject.Find ("c_m_1").GetComponent<SpriteRenderer> ().DOFade ((int)0,5f);
-		GameObject.Find ("c_m_2").GetComponent<SpriteRenderer> ().DOFade ((int)0,5f);
+		// The first pair fades out over 5 seconds while the second pair fades in.
+		GameObject.Find ("c_m_1").GetComponent<SpriteRenderer> ().DOFade (0,5f);
+		GameObject.Find ("c_m_2").GetComponent<SpriteRenderer> ().DOFade (0,5f);
 		GameObject.Find ("c_m_10").GetComponent<SpriteRenderer> ().DOFade (1,5f);
 		GameObject.Find ("c_m_20").GetComponent<SpriteRenderer> ().DOFade (1,5f);
 

@@ -110,8 +110,6 @@ public class TopingManager : MonoBehaviour
 
         // Counter is raised before the branches, so the first press runs the Counter == 1 block.
         Counter++;
-        // a is not used in this method.
-        int a = Counter + 1;
         print(Counter + "::");
 
         // Scene 11 topping flow. The button is paused right away and resumed at 6.5 s, once the
@@ -332,7 +330,7 @@ public class TopingManager : MonoBehaviour
             // Every match writes the sprite, so if names repeat, the last match in topArr wins.
             if (imgName == topArr[i].name)
             {
-                GameObject.Find("d_" + a).transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = topArr[i]; ;
+                GameObject.Find("d_" + a).transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = topArr[i];
             }
         }
 
@@ -361,7 +359,7 @@ public class TopingManager : MonoBehaviour
             print(GetName._currentObj + "== " + topArr2[i].name);
             if (GetName._currentObj == topArr2[i].name)
             {
-                GameObject.Find("d_" + a).transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = topArr2[i]; ;
+                GameObject.Find("d_" + a).transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = topArr2[i];
             }
         }
 

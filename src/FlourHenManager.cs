@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 
 public class FlourHenManager : MonoBehaviour {
-	int i;
+	int eggCount;
     int Counter_ = 1;
     bool flag=true;
     void Start ()
@@ -132,12 +132,12 @@ public class FlourHenManager : MonoBehaviour {
     
     public void EggPlaced(string name)
     {
-        i++;
-        // i counts placed eggs, so the first egg plays s_v1 and the second plays s_v2.
-        Helper.Instance.PlaySound("s_v"+i, 0.5f);
+        eggCount++;
+        // The first placed egg plays s_v1 and the second plays s_v2.
+        Helper.Instance.PlaySound("s_v"+eggCount, 0.5f);
         Helper.Instance.SetScale("ind_egg", 0f, 0f, 0f, 0f);
         GameObject.Find("egg"+name).transform.localScale = new Vector2(0.5f,0.5f);
-        Helper.Instance.PlaySound("s_v" + i, 0.5f);
+        Helper.Instance.PlaySound("s_v" + eggCount, 0.5f);
         Helper.Instance.PlayParticle("p_btn", 0.5f);
         
     }

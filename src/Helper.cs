@@ -71,13 +71,10 @@ public class Helper : MonoBehaviour
 
     }
 
-    /// <summary>
-    /// speed is passed to iTween as the duration in seconds.
-    /// </summary>
-    public void RotateFun(string f_name, bool isLocal, easeType easeType, loopType loop, string rotationXYZ, float angleXYZ, int speed)
+    public void RotateFun(string f_name, bool isLocal, easeType easeType, loopType loop, string rotationXYZ, float angleXYZ, int f_time)
     {
 
-        iTween.RotateTo(GameObject.Find(f_name), iTween.Hash(rotationXYZ, angleXYZ, "islocal", isLocal, "time", speed, "easetype", easeType, "looptype", loop));
+        iTween.RotateTo(GameObject.Find(f_name), iTween.Hash(rotationXYZ, angleXYZ, "islocal", isLocal, "time", f_time, "easetype", easeType, "looptype", loop));
 
 
     }
@@ -218,15 +215,11 @@ public class Helper : MonoBehaviour
 	/// </summary>
 	public void SetAlphaColor(string name,float time,float alpha)
 	{
-		StartCoroutine(waitingforDrag(name,time,alpha));
+		StartCoroutine(waitingforAlpha(name,time,alpha));
 
 	}
 
-	/// <summary>
-	/// These three waitingforDrag overloads are told apart only by parameter types: (string, float,
-	/// float) sets alpha and (string, bool, float) toggles the collider.
-	/// </summary>
-	IEnumerator waitingforDrag(string name,float time, float alpha)
+	IEnumerator waitingforAlpha(string name,float time, float alpha)
 	{
 		yield return new WaitForSeconds(time);
 		GameObject.Find(name).GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,alpha);
@@ -239,11 +232,11 @@ public class Helper : MonoBehaviour
 
 	public void enable_disable_collider(string name,bool flag,float time)
 	{
-		StartCoroutine(waitingforDrag(name,flag,time));
+		StartCoroutine(waitingforCollider(name,flag,time));
 
 	}
 
-	IEnumerator waitingforDrag(string name,bool flag,float time)
+	IEnumerator waitingforCollider(string name,bool flag,float time)
 	{
 		yield return new WaitForSeconds(time);
 		GameObject.Find(name).GetComponent<BoxCollider>().enabled = flag;

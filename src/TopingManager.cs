@@ -289,13 +289,12 @@ public class TopingManager : MonoBehaviour
 
     void enable_disable_iTween(string name, float time)
     {
-        StartCoroutine(rail_wait(name, time));
+        StartCoroutine(iTween_wait(name, time));
     }
     /// <summary>
-    /// This overload, chosen by its string argument, stops the button's scale effect and resumes
-    /// its iTween.
+    /// Stops the button's scale effect and resumes its iTween.
     /// </summary>
-    IEnumerator rail_wait(string name, float time)
+    IEnumerator iTween_wait(string name, float time)
     {
         yield return new WaitForSeconds(time);
         GameObject.Find(name).GetComponent<ScaleBtnEffect>().enabled = false;
@@ -391,14 +390,14 @@ public class TopingManager : MonoBehaviour
 
     void enable_disable_iTween_flavour(float time, string p_r)
     {
-        StartCoroutine(rail_waitf(time, p_r));
+        StartCoroutine(flavour_wait(time, p_r));
     }
     /// <summary>
     /// Toggles the flavour buttons, which are the objects named "1" to "6". "r" re-enables them and
     /// "p" disables them, and any other flag does nothing. Each named object must exist with a
     /// BoxCollider and a ScaleBtnEffect.
     /// </summary>
-    IEnumerator rail_waitf(float time, string p_r)
+    IEnumerator flavour_wait(float time, string p_r)
     {
         yield return new WaitForSeconds(time);
 
